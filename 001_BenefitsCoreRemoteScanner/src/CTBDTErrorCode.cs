@@ -9,6 +9,10 @@ namespace Benefits.Core.RemoteScanner
     {
         #region Error Codes
         /// <summary>
+        /// Success.
+        /// </summary>
+        CT_SUCCESS                      = 0x00000000,
+        /// <summary>
         /// General error.
         /// </summary>
         CT_ERROR                        = 0x80000000,

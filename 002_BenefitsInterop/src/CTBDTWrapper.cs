@@ -55,6 +55,84 @@ namespace BenefitsInterop
             }
             return ((UInt32)(rtnVal));
         }
+        /// <summary>
+        /// Opens the native handle that the other calls use; Cleanup closes it.
+        /// </summary>
+        public unsafe UInt32 Init()
+        {
+            void* hCTbdt = null;
+            Int32 rtnVal = CTBDT.CTBDT_Init(&hCTbdt);
+            m_hCTbdt = new IntPtr(hCTbdt);
+            return ((UInt32)(rtnVal));
+        }
+
+        /// <summary>
+        /// Scans the added machines for NetworkScanner's DaySelection. ProgressChanged comes after
+        /// each machine, then ScanDataObtained with the result and status XML.
+        /// </summary>
+        public unsafe UInt32 StartScan()
+        {
+            Int32 rtnVal;
+            sbyte* resultXML = null;
+            sbyte* statusXML = null;
+            if (IntPtr.Zero == m_hCTbdt)
+            {
+                return 21;
+            }
+            _networkScanner = NetworkScanner.GetInstance();
+            rtnVal = CTBDT.CTBDT_Scan(m_hCTbdt.ToPointer(), _networkScanner.DaySelection, ScanProgress, &resultXML, &statusXML);
+            if (rtnVal == 0)
+            {
+                _networkScanner.RaiseScanDataObtained(FromAnsi(resultXML), FromAnsi(statusXML));
+            }
+            return ((UInt32)(rtnVal));
+        }
+
+        public unsafe String VMCGetManagedMachineList(String connectString, out UInt32 retCode)
+        {
+            sbyte* resultXML = null;
+            IntPtr connectStringPtr = Marshal.StringToHGlobalAnsi(connectString);
+            retCode = (UInt32)CTBDT.CTBDT_VMCGetManagedMachineList(m_hCTbdt.ToPointer(), (sbyte*)connectStringPtr.ToPointer(), &resultXML);
+            Marshal.FreeHGlobal(connectStringPtr);
+            return FromAnsi(resultXML);
+        }
+
+        /// <summary>
+        /// The product's Version, License and Install XML of a machine given as "https://name:port".
+        /// </summary>
+        public unsafe String GetProductInfo(String machine, out UInt32 retCode)
+        {
+            sbyte* resultXML = null;
+            IntPtr machinePtr = Marshal.StringToHGlobalAnsi(machine);
+            retCode = (UInt32)CTBDT.CTBDT_GetProductInfo(m_hCTbdt.ToPointer(), (sbyte*)machinePtr.ToPointer(), &resultXML);
+            Marshal.FreeHGlobal(machinePtr);
+            return FromAnsi(resultXML);
+        }
+
+        public static String GetErrorMessage(Int32 errorCode)
+        {
+            return ErrorTranslator.GetErrorMessage((UInt32)errorCode);
+        }
+
+        /// <summary>
+        /// Copies and frees an ANSI string the native side returned; null gives "".
+        /// </summary>
+        private static unsafe String FromAnsi(sbyte* nativeString)
+        {
+            if (nativeString == null)
+            {
+                return "";
+            }
+            String text = new String(nativeString);
+            Marshal.FreeHGlobal(new IntPtr(nativeString));
+            return text;
+        }
+
+        private static void ScanProgress(Int32 completed, Int32 total)
+        {
+            GetNetworkScanner().RaiseProgressChanged(completed, total);
+        }
+
         public static NetworkScanner GetNetworkScanner()
         {
             return _networkScanner;
