@@ -1,6 +1,6 @@
 namespace BenefitsSummary.VMCViews
 {
-    using IxtaNex;
+    using global::IxtaNex;
     using System;
     using System.ComponentModel;
     using System.Xml;

@@ -1,6 +1,5 @@
 using System.Windows;
 using BenefitsSummary.Properties;
-using BenefitsSummary.UserSecurity;
 using BenefitsSummary.BusinessLogic;
 using System.Xml.Serialization;
 using System.Windows.Controls;

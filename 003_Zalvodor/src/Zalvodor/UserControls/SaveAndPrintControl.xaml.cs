@@ -4,6 +4,7 @@ using Microsoft.Win32;
 using BenefitsSummary.Properties;
 using Zalvodor.Contracts;
 using Zalvodor.Reports;
+using BenefitsSummary;
 using System;
 using System.IO;
 

@@ -6,12 +6,9 @@ using System.Windows;
 using System.Windows.Controls;
 using Benefits.Core;
 using Benefits.Core.RemoteScanner;
-using BenefitsSummary.UserControls;
-using BenefitsSummary.UserControls.HC;
 using BenefitsSummary.Utils;
 using Zalvodor.Charts;
 using Zalvodor.Contracts;
-using Zalvodor.Dashboards.UserControls;
 using Zalvodor.Framework;
 using Zalvodor.Reports;
 using Zalvodor.UserControls;
@@ -883,6 +880,8 @@ namespace Zalvodor.ViewModels
                     break;
             }
 
+            _daySelectionIndex = daySelection;
+
             // Interlocked.Exchange needs a field passed by ref. It makes this write atomic with
             // respect to other interlocked access to the same scanner field.
             Interlocked.Exchange(ref NetworkScanner.GetInstance().DaySelection, daySelection);
@@ -1366,7 +1365,7 @@ namespace Zalvodor.ViewModels
                 byte[] imgWriteIOElimPct = PrintHelper.GenerateBitmapForReport2(cntlWriteIOElimPct, GetDataSeris(Dashboard24HrDataType.WriteIOElimPct), this);
 
                 DashBoard24HourChartControl cntlIOTimeSaved = new DashBoard24HourChartControl();
-                cntlIOTimeSaved.chartControl.DisplayFormatY = GetYFormater(Dashboard24HrDataType.ReadIOElimCount);
+                cntlIOTimeSaved.chartControl.DisplayFormatY = GetYFormater(Dashboard24HrDataType.IOTimeSaved);
                 byte[] imgIOTimeSaved = PrintHelper.GenerateBitmapForReport2(cntlIOTimeSaved, GetDataSeris(Dashboard24HrDataType.IOTimeSaved), this);
 
                 DashBoard24HourChartControl cntlFragsPrevented = new DashBoard24HourChartControl();

@@ -37,7 +37,7 @@ namespace Zalvodor.ViewModels
             Execute.OnUIThread(this.Updated);
         }
 
-        public void NWScanner_ProgressChanged(object source, RemoteScanner.ProgressEventArgs evt)
+        public void NWScanner_ProgressChanged(object source, Benefits.Core.RemoteScanner.ProgressEventArgs evt)
         {
             // For product code 7 progress is ignored, so BenefitsDataAvailable keeps its
             // constructor value of false.
