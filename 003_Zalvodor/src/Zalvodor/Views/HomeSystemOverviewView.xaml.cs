@@ -140,6 +140,21 @@ namespace Zalvodor.Views
         {
             RefreshHourlyGraphs();
             AdjustControlFontsToFitinView();
+            UpdateDateBounds();
+
+            DSHBrdMemoryStatus memoryStatus = _viewModel.GetMemoryStatus();
+            if (memoryStatus == DSHBrdMemoryStatus.Error)
+            {
+                SetForegroundForMemoryControls(_errorTextBrush);
+            }
+            else if (memoryStatus == DSHBrdMemoryStatus.Warning)
+            {
+                SetForegroundForMemoryControls(_warningTextBrush);
+            }
+            else
+            {
+                SetForegroundForMemoryControls(_normalTextBrush);
+            }
         }
 
         private void AdjustControlFontsToFitinView()
