@@ -7,6 +7,7 @@ using BenefitsSummary.Utils;
 using BenefitsSummary.Views;
 using BenefitsSummary.VMCViews;
 using Zalvodor.Framework;
+using Zalvodor.Views;
 
 namespace BenefitsSummary
 {
@@ -24,6 +25,12 @@ namespace BenefitsSummary
         public static bool shutdownRequested = false;
 
         private CTBDTWrapper _scanner = new CTBDTWrapper();
+
+        /// <summary>
+        /// Created before the scan so that its view model takes the scan data first; it joins the
+        /// window when the data has come, so that its Loaded reads the scan's dates.
+        /// </summary>
+        private HomeSystemOverviewView _homeView = new HomeSystemOverviewView();
 
         public MainWindow()
         {
@@ -58,8 +65,7 @@ namespace BenefitsSummary
                 case ProductInfoHelper.VMC_PROD_CODE:
                     VMCConnectWindow connectWindow = new VMCConnectWindow();
                     connectWindow.SetScannerInstance(ref _scanner);
-                    connectWindow.ShowDialog();
-                    if (shutdownRequested)
+                    if (connectWindow.ShowDialog() != true || shutdownRequested)
                     {
                         return;
                     }
@@ -109,7 +115,10 @@ namespace BenefitsSummary
         private void ShowDashboard()
         {
             _scanStatusView.Visibility = Visibility.Collapsed;
-            _homeView.Visibility = Visibility.Visible;
+            if (_homeView.Parent == null)
+            {
+                _viewGrid.Children.Add(_homeView);
+            }
             DkScreen dashboard = (DkScreen)_homeView.DataContext;
             dashboard.IsActive = true;
             dashboard.Activate();

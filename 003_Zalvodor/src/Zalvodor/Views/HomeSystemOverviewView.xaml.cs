@@ -86,6 +86,7 @@ namespace Zalvodor.Views
             {
                 _normalTextBrush = new SolidColorBrush(((SolidColorBrush)_usedMemTitle.Foreground).Color);
             }
+            UpdateMemoryColors();
         }
 
         private void DayFrameComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -126,12 +127,21 @@ namespace Zalvodor.Views
         }
         private void _expandAllControl_Collapsed(object sender, RoutedEventArgs e)
         {
+            // A chart's own expander raises the same bubbling event; only the group's is handled.
+            if (e.OriginalSource != _expandAllControl)
+            {
+                return;
+            }
             _expandAllControl.Header = BenefitsSummary.Properties.Resources.SystemOverviewView_Graphs_ExpandAll;
             _viewModel.CollapseAll();
         }
 
         private void _expandAllControl_Expanded(object sender, RoutedEventArgs e)
         {
+            if (e.OriginalSource != _expandAllControl)
+            {
+                return;
+            }
             _expandAllControl.Header = BenefitsSummary.Properties.Resources.SystemOverviewView_Graphs_CollapseAll;
             _viewModel.ExpandAll();
         }
@@ -141,7 +151,15 @@ namespace Zalvodor.Views
             RefreshHourlyGraphs();
             AdjustControlFontsToFitinView();
             UpdateDateBounds();
+            // Before the view is loaded, the normal brush is not taken yet; OnLoaded colours then.
+            if (IsLoaded)
+            {
+                UpdateMemoryColors();
+            }
+        }
 
+        private void UpdateMemoryColors()
+        {
             DSHBrdMemoryStatus memoryStatus = _viewModel.GetMemoryStatus();
             if (memoryStatus == DSHBrdMemoryStatus.Error)
             {
