@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Xml;
 using Benefits.Core.RemoteScanner;
@@ -59,12 +60,9 @@ namespace BenefitsInterop
 
             XmlDocument status = new XmlDocument();
             XmlElement statusRoot = (XmlElement)status.AppendChild(status.CreateElement("ScanStatus"));
-            Dictionary<string, long> totals = new Dictionary<string, long>();
-            Dictionary<string, long>[] hourly = new Dictionary<string, long>[24];
-            for (int h = 0; h < 24; h++)
-            {
-                hourly[h] = new Dictionary<string, long>();
-            }
+            // Each reachable host's value of each attribute, over the counted hours and per hour of day.
+            Dictionary<string, List<long>> totals = new Dictionary<string, List<long>>();
+            Dictionary<string, List<long>>[] hourly = NewHours();
             DateTime earliest = DateTime.MaxValue;
             long features = 0;
 
@@ -88,19 +86,26 @@ namespace BenefitsInterop
                         }
                     }
                     features |= ParseHex(host.GetAttribute("features"));
+                    Dictionary<string, List<long>> hostTotals = new Dictionary<string, List<long>>();
+                    Dictionary<string, List<long>>[] hostHourly = NewHours();
                     foreach (XmlElement hour in host.GetElementsByTagName("Hour"))
                     {
                         DateTime time = DateTime.Parse(hour.GetAttribute("time"), CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal);
-                        if (time < from)
-                        {
-                            continue;
-                        }
                         if (time < earliest)
                         {
                             earliest = time;
                         }
-                        AddHour(totals, hour);
-                        AddHour(hourly[time.ToLocalTime().Hour], hour);
+                        if (time < from)
+                        {
+                            continue;
+                        }
+                        AddHour(hostTotals, hour);
+                        AddHour(hostHourly[time.ToLocalTime().Hour], hour);
+                    }
+                    AddHost(totals, hostTotals);
+                    for (int h = 0; h < 24; h++)
+                    {
+                        AddHost(hourly[h], hostHourly[h]);
                     }
                 }
                 statusRoot.AppendChild(hostStatus);
@@ -119,7 +124,7 @@ namespace BenefitsInterop
             AppendValue(root, "features", "0x" + features.ToString("X"));
             AppendHour(root.AppendChild(result.CreateElement("HourTotals")), totals);
             XmlNode hourlyData = root.AppendChild(result.CreateElement("HourlyData"));
-            foreach (Dictionary<string, long> hour in hourly)
+            foreach (Dictionary<string, List<long>> hour in hourly)
             {
                 AppendHour(hourlyData, hour);
             }
@@ -201,29 +206,72 @@ namespace BenefitsInterop
             return doc.DocumentElement;
         }
 
-        private static void AddHour(Dictionary<string, long> sums, XmlElement hour)
+        private static Dictionary<string, List<long>>[] NewHours()
+        {
+            Dictionary<string, List<long>>[] hours = new Dictionary<string, List<long>>[24];
+            for (int h = 0; h < 24; h++)
+            {
+                hours[h] = new Dictionary<string, List<long>>();
+            }
+            return hours;
+        }
+
+        private static void AddValue(Dictionary<string, List<long>> values, string name, long value)
+        {
+            if (!values.ContainsKey(name))
+            {
+                values[name] = new List<long>();
+            }
+            values[name].Add(value);
+        }
+
+        private static void AddHour(Dictionary<string, List<long>> values, XmlElement hour)
         {
             foreach (XmlAttribute attribute in hour.Attributes)
             {
-                if (attribute.Name == "time")
+                if (attribute.Name != "time")
                 {
-                    continue;
+                    AddValue(values, attribute.Name, Int64.Parse(attribute.Value, CultureInfo.InvariantCulture));
                 }
-                long sum;
-                sums.TryGetValue(attribute.Name, out sum);
-                sums[attribute.Name] = sum + Int64.Parse(attribute.Value, CultureInfo.InvariantCulture);
             }
         }
 
         /// <summary>
-        /// One child element per counter, its value in the "value" attribute.
+        /// Combines a host's hours: counters add up; of the levels, min takes the smallest, max
+        /// the largest, and avg, pct and the _mb sizes the mean.
         /// </summary>
-        private static void AppendHour(XmlNode parent, Dictionary<string, long> sums)
+        private static void AddHost(Dictionary<string, List<long>> network, Dictionary<string, List<long>> hours)
+        {
+            foreach (KeyValuePair<string, List<long>> values in hours)
+            {
+                long value = values.Value.Sum();
+                if (values.Key.Contains("min"))
+                {
+                    value = values.Value.Min();
+                }
+                else if (values.Key.Contains("max"))
+                {
+                    value = values.Value.Max();
+                }
+                else if (values.Key.Contains("avg") || values.Key.Contains("pct") || values.Key.EndsWith("_mb"))
+                {
+                    value = value / values.Value.Count;
+                }
+                AddValue(network, values.Key, value);
+            }
+        }
+
+        /// <summary>
+        /// One child element per attribute, its value in the "value" attribute: the hosts' values
+        /// added together, but the pct attributes take the hosts' mean.
+        /// </summary>
+        private static void AppendHour(XmlNode parent, Dictionary<string, List<long>> network)
         {
             XmlElement hour = (XmlElement)parent.AppendChild(parent.OwnerDocument.CreateElement("Hour"));
-            foreach (KeyValuePair<string, long> sum in sums)
+            foreach (KeyValuePair<string, List<long>> values in network)
             {
-                AppendValue(hour, sum.Key, sum.Value.ToString(CultureInfo.InvariantCulture));
+                long value = values.Key.Contains("pct") ? values.Value.Sum() / values.Value.Count : values.Value.Sum();
+                AppendValue(hour, values.Key, value.ToString(CultureInfo.InvariantCulture));
             }
         }
 
