@@ -90,8 +90,9 @@ namespace Benefits.Core.RemoteScanner
         public UInt64 ProductStatus { set { _productStatus = value; } }
 
         /// <summary>
-        /// Any driver bit means Error. Otherwise a set low-memory bit means Warning, even when
-        /// other product bits are also set. Any other nonzero product status means Error.
+        /// Any driver bit means Error. Otherwise a set low-memory bit means Warning, unless a
+        /// non-memory or critical-memory bit is also set. Any other nonzero product status means
+        /// Error.
         /// </summary>
         public IMAlert.IMState ImHelthState
         {
@@ -103,7 +104,7 @@ namespace Benefits.Core.RemoteScanner
                 }
                 else if (_productStatus > 0)
                 {
-                    if (PRD_STATUS_MEM_LOW == (_productStatus & PRD_STATUS_MEM_LOW))
+                    if (PRD_STATUS_MEM_LOW == (_productStatus & (PRD_STATUS_MASK_NON_MEM | PRD_STATUS_MEM_LOW | PRD_STATUS_MEM_CRITICAL)))
                     {
                         return IMAlert.IMState.Warning;
                     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Media;
 
 namespace Benefits.Core.RemoteScanner
@@ -375,27 +376,27 @@ namespace Benefits.Core.RemoteScanner
         {
             string delimiter = "," ;
             string csv = "";
-            // The "0.000" format follows the current culture, so a comma decimal separator would
-            // break the columns.
+            // The "0.000" format uses the invariant culture, so the decimal separator is always a
+            // point and never a comma that would break the columns.
             string format = "0.000";
 
             csv += Name + delimiter;            
             csv += (Wrtextioreduce_iocnt + Rdcachehits_iocnt + Rdextioreduce_iocnt).ToString() + delimiter;
             csv += (Wrtiocnt + Rdiocnt).ToString() + delimiter;
-            csv += this.TotalWorkloadGB.ToString(format) + delimiter;
+            csv += this.TotalWorkloadGB.ToString(format, CultureInfo.InvariantCulture) + delimiter;
             csv += this.PctExtraIOCapacity.ToString() + delimiter;
             csv += (Rdcachehits_iocnt + Rdextioreduce_iocnt).ToString() + delimiter;
             csv += this.PctRdIOElim + delimiter;
             csv += Rdiocnt.ToString() + delimiter;
-            csv += this.ReadGB.ToString(format) + delimiter;
+            csv += this.ReadGB.ToString(format, CultureInfo.InvariantCulture) + delimiter;
             csv += Wrtextioreduce_iocnt.ToString() + delimiter;
             csv += this.PctWrtIOElim + delimiter;
             csv += Wrtiocnt.ToString() + delimiter;
-            csv += this.WriteGB.ToString(format) + delimiter;
-            csv += this.TotalMemGB.ToString(format) + delimiter;
-            csv += this.AvailMemGB.ToString(format) + delimiter;
-            csv += this.UsedMemGB.ToString(format) + delimiter;
-            csv += this.TotalCacheReadGB.ToString(format) + delimiter;
+            csv += this.WriteGB.ToString(format, CultureInfo.InvariantCulture) + delimiter;
+            csv += this.TotalMemGB.ToString(format, CultureInfo.InvariantCulture) + delimiter;
+            csv += this.AvailMemGB.ToString(format, CultureInfo.InvariantCulture) + delimiter;
+            csv += this.UsedMemGB.ToString(format, CultureInfo.InvariantCulture) + delimiter;
+            csv += this.TotalCacheReadGB.ToString(format, CultureInfo.InvariantCulture) + delimiter;
             csv += (this.IsSQLInstalled ? "Yes" : "No") + delimiter;
             // IOTime is in microseconds. Integer division gives whole seconds, for example
             // 2,500,000 becomes 2.

@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using Benefits.Core.RemoteScanner;
 using Xunit;
 
@@ -47,15 +49,19 @@ namespace Benefits.Tests
         {
             MachineList list = new MachineList();
             list.LoadMachineList("https://alpha:13568");
-            list.UpdateMachineStatus("alpha", new Machine() { Name = "alpha", Rdiocnt = 200, Rdcachehits_iocnt = 30, Rdextioreduce_iocnt = 20, IOTime = 2500000 });
+            list.UpdateMachineStatus("alpha", new Machine() { Name = "alpha", Rdiocnt = 200, Rdcachehits_iocnt = 30, Rdextioreduce_iocnt = 20, Rdiosize_bytes = 1610612736, IOTime = 2500000 });
             string csv = "";
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
 
             Assert.Equal(0, list.ExportToCSV(ref csv));
+            Thread.CurrentThread.CurrentCulture = culture;
 
             string[] lines = csv.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal(2, lines.Length);
             Assert.Equal(lines[0].Split(',').Length, lines[1].Split(',').Length);
             Assert.StartsWith("alpha,50,200,", lines[1]);
+            Assert.Contains(",1.500,", lines[1]);
             Assert.EndsWith(",No,2", lines[1]);
         }
 
