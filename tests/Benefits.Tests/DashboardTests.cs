@@ -45,6 +45,16 @@ namespace Benefits.Tests
                 Assert.Equal(1, scanner.GetScanList().TotalSuccess);
                 Assert.Equal(100u, scanner.GetScanList().Machines[0].Rdiocnt);
                 Assert.Equal("Network location cannot be reached", scanner.GetScanList().Machines[1].ErrorString);
+
+                DashboardDataMgr data = DashboardDataMgr.GetInstance();
+                int notified = 0;
+                DashboardDataMgr.UpdateEventHandler count = (sender, e) => notified++;
+                DashboardDataMgr.OnUpdatedDashboardData += count;
+                Assert.True(data.DashboardDataAvailable);
+                Assert.Equal(61441, data.LoadReportData("<CTBenefitsSummary>"));
+                Assert.Equal(61441, data.UpdateScanStatus("<ScanStatus>"));
+                DashboardDataMgr.OnUpdatedDashboardData -= count;
+                Assert.Equal(0, notified);
             }
         }
 

@@ -50,6 +50,12 @@ namespace Benefits.Tests
         }
 
         [Fact]
+        public void UnescapeXMLReplacesEachEntityOnce()
+        {
+            Assert.Equal("<a & \"b\"> &lt;", IxtaNex.XmlHelper.UnescapeXML("&lt;a &amp; &quot;b&quot;&gt; &amp;lt;"));
+        }
+
+        [Fact]
         public void FormatNumbersGroupsDigitsAndPicksTheUnit()
         {
             Assert.Equal("1,234,567", FormatNumbers.format3DigitsNumber(1234567));

@@ -715,7 +715,7 @@ namespace BenefitsSummary.IxtaNex
         /// <returns></returns>
         internal static long GetFeatures(HourData hourTotal)
         {
-            return ((int)(hourTotal.EnabledFeatures));
+            return hourTotal.EnabledFeatures;
         }
         /// <summary>
         /// Get DBInitTime from the value attribute.
@@ -739,8 +739,9 @@ namespace BenefitsSummary.IxtaNex
         {
             string sTime = global::IxtaNex.XmlHelper.GetXmlAttribute(xmlElement, "value");
             DateTime DBInitTime = DateTime.MinValue;
-            // Parsing is identical to GetDBInitTime, and no time zone conversion happens here.
-            DateTime.TryParse(sTime, out DBInitTime);
+            // Parsing follows GetDBInitTime, except that a time carrying a zone offset is adjusted
+            // to universal time rather than to local time.
+            DateTime.TryParse(sTime, null, System.Globalization.DateTimeStyles.AdjustToUniversal, out DBInitTime);
             return DBInitTime;
         }
         internal static long GetFeatures(XmlNode rootNode, string tagname)

@@ -119,7 +119,7 @@ namespace IxtaNex
 
         /// <summary>
         /// Parses a benefits-summary XML into the fields and the hourly list. Returns 61441 when
-        /// there is no HourTotals/Hour node. Otherwise it returns 0, even when a later step throws.
+        /// there is no HourTotals/Hour node or a step throws, and then listeners are not told.
         /// </summary>
         public int LoadReportData(String resultXML)
         {
@@ -209,14 +209,17 @@ namespace IxtaNex
                 HourlyDataList.Clear();
                 XmlNodeList hourlyNodeList = xmlDoc.SelectNodes("//CTBenefitsSummary//HourlyData//Hour");
                 PopulateHourlyData(hourlyNodeList);
-                
+                dashboardDataAvailable = true;
             }
             catch
             {
+                result = 61441;
             }
-            // This runs after the catch, so listeners are notified even when parsing stopped
-            // partway. The fields then mix new values with values from the previous load.
-            DashboardDataChanged();
+            // Listeners are notified only when the whole report was read.
+            if (result == 0)
+            {
+                DashboardDataChanged();
+            }
             return result;
         }
 
@@ -230,8 +233,8 @@ namespace IxtaNex
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.XmlResolver = null;
                 xmlDoc.LoadXml(statusXML);
-                // When there are no Host nodes, this returns 61441. A load failure is swallowed
-                // and returns 0. Each host is handled on its own, and UpdateMachineStatus catches
+                // When there are no Host nodes, or the status fails to load, this returns 61441.
+                // Each host is handled on its own, and UpdateMachineStatus catches
                 // its own errors, so one bad host does not stop the rest.
                 XmlNodeList SNL = xmlDoc.SelectNodes("//ScanStatus//Host");
                 if (SNL.Count == 0)
@@ -245,6 +248,7 @@ namespace IxtaNex
             }
             catch
             {
+                result = 61441;
             }
             return result;
         }

@@ -426,17 +426,18 @@ namespace IxtaNex
         public static string UnescapeXML(string input)
         {
             // Null or empty input is returned unchanged. Only the five predefined entities are
-            // replaced, and numeric character references are left as they are.
+            // replaced, and numeric character references are left as they are. The ampersand goes
+            // last, so an escaped entity such as "&amp;lt;" becomes the text "&lt;".
             if (string.IsNullOrEmpty(input))
             {
                 return input;
             }
             return input
-                .Replace("&amp;", "&")
                 .Replace("&lt;", "<")
                 .Replace("&gt;", ">")
                 .Replace("&quot;", "\"")
-                .Replace("&apos;", "'");
+                .Replace("&apos;", "'")
+                .Replace("&amp;", "&");
         }
     }
 }

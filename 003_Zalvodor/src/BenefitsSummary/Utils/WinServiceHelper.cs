@@ -31,17 +31,19 @@ namespace BenefitsSummary.Utils
             try
             {
                 System.Console.WriteLine(string.Format("Attempting to start service : {0}", serviceName));
-                ServiceController serviceController = new ServiceController(serviceName);
-                // Start is skipped when the service is already running, because
-                // ServiceController.Start throws on a running service.
-                if (serviceController.Status != System.ServiceProcess.ServiceControllerStatus.Running)
+                using (ServiceController serviceController = new ServiceController(serviceName))
                 {
-                    serviceController.Start();
-                    // If the service is not running within 20 seconds this throws, the catch below
-                    // logs it, and the sleep is skipped.
-                    serviceController.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(20));
-                    System.Console.WriteLine("Service status: " + serviceController.Status.ToString());
-                    Thread.Sleep(3000); // Give the service a moment to really kick in
+                    // Start is skipped when the service is already running, because
+                    // ServiceController.Start throws on a running service.
+                    if (serviceController.Status != System.ServiceProcess.ServiceControllerStatus.Running)
+                    {
+                        serviceController.Start();
+                        // If the service is not running within 20 seconds this throws, the catch below
+                        // logs it, and the sleep is skipped.
+                        serviceController.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(20));
+                        System.Console.WriteLine("Service status: " + serviceController.Status.ToString());
+                        Thread.Sleep(3000); // Give the service a moment to really kick in
+                    }
                 }
             }
             catch (Exception ex)
@@ -59,12 +61,14 @@ namespace BenefitsSummary.Utils
             try
             {
                 System.Console.WriteLine(string.Format("Attempting to stop service : {0}", servicename));
-                ServiceController serviceController = new ServiceController(servicename);
-                serviceController.Stop();
-                // No timeout is given, so this blocks until the service reports Stopped; stopping
-                // a service that is not running throws and is logged below.
-                serviceController.WaitForStatus(ServiceControllerStatus.Stopped);
-                System.Console.WriteLine("Service status: " + serviceController.Status.ToString());
+                using (ServiceController serviceController = new ServiceController(servicename))
+                {
+                    serviceController.Stop();
+                    // No timeout is given, so this blocks until the service reports Stopped; stopping
+                    // a service that is not running throws and is logged below.
+                    serviceController.WaitForStatus(ServiceControllerStatus.Stopped);
+                    System.Console.WriteLine("Service status: " + serviceController.Status.ToString());
+                }
             }
             catch (Exception service)
             {

@@ -59,6 +59,7 @@ namespace Zalvodor.Reports
             Stream reportStream = assembly.GetManifestResourceStream(embeddedReportResource);
             reportViewer1.LocalReport.DisplayName = savePath;
             reportViewer1.LocalReport.LoadReportDefinition(reportStream);
+            reportStream.Dispose();
             foreach (var source in dataSources)
             {
                 reportViewer1.LocalReport.DataSources.Add(source);
@@ -102,6 +103,7 @@ namespace Zalvodor.Reports
             Stream fileStream = info.Stream;
             byte[] logoBytes = new byte[fileStream.Length];
             fileStream.Read(logoBytes, 0, logoBytes.Length);
+            fileStream.Dispose();
 
             logoTable.AddReportLogoRow(logoBytes);
 
@@ -123,8 +125,8 @@ namespace Zalvodor.Reports
                 
             });
             
-            // This task waits on the render task so its exceptions are observed. IOException
-            // messages are shown on the UI thread through the Dispatcher.
+            // This task waits on the render task so its exceptions are observed. Their messages are
+            // shown on the UI thread through the Dispatcher.
             Task.Factory.StartNew(() =>
                                       {
                                           try
@@ -141,6 +143,7 @@ namespace Zalvodor.Reports
                                                                   Dispatcher.Invoke(new Action(() => MessageBox.Show(ex.Message)));
                                                                   return true;
                                                               }
+                                                              Dispatcher.Invoke(new Action(() => MessageBox.Show(ex.Message)));
                                                               return true;
                                                           });
                                           }

@@ -92,8 +92,9 @@ namespace Zalvodor.UserControls
             {
                 MessageBox.Show(string.Format(BenefitsSummary.Properties.Resources.Common_UnableToSaveReport, ioEx.Message));
             }
-            catch(Exception)
+            catch(Exception ex)
             {
+                MessageBox.Show(string.Format(BenefitsSummary.Properties.Resources.Common_UnableToSaveReport, ex.Message));
             }
             finally
             {

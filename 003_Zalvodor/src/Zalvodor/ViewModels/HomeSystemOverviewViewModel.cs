@@ -1352,7 +1352,7 @@ namespace Zalvodor.ViewModels
 
 
                 DashBoard24HourChartControl cntlReadIOElimPct = new DashBoard24HourChartControl();
-                cntlReadIOElimCount.chartControl.DisplayFormatY = GetYFormater(Dashboard24HrDataType.ReadIOElimCount);
+                cntlReadIOElimPct.chartControl.DisplayFormatY = GetYFormater(Dashboard24HrDataType.ReadIOElimPct);
                 byte[] imgReadIOElimPct = PrintHelper.GenerateBitmapForReport2(cntlReadIOElimPct, GetDataSeris(Dashboard24HrDataType.ReadIOElimPct), this);
 
 
@@ -1369,7 +1369,7 @@ namespace Zalvodor.ViewModels
                 byte[] imgIOTimeSaved = PrintHelper.GenerateBitmapForReport2(cntlIOTimeSaved, GetDataSeris(Dashboard24HrDataType.IOTimeSaved), this);
 
                 DashBoard24HourChartControl cntlFragsPrevented = new DashBoard24HourChartControl();
-                cntlReadIOElimCount.chartControl.DisplayFormatY = GetYFormater(Dashboard24HrDataType.IOTimeSaved);
+                cntlFragsPrevented.chartControl.DisplayFormatY = GetYFormater(Dashboard24HrDataType.FragsPreventedByIW);
                 byte[] imgFragsPrevented = PrintHelper.GenerateBitmapForReport2(cntlFragsPrevented, GetDataSeris(Dashboard24HrDataType.FragsPreventedByIW), this);
 
                 DashBoard24HourChartControl cntlIOPS = new DashBoard24HourChartControl();

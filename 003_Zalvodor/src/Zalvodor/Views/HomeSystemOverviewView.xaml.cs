@@ -53,7 +53,9 @@ namespace Zalvodor.Views
 
         private void OnLoaded()
         {
-            // The selection handler is only attached once the view has loaded.
+            // The selection handler is only attached once the view has loaded. Loaded fires again
+            // when the view is shown again, so each handler is removed before it is added.
+            DayFrameComboBox.SelectionChanged -= DayFrameComboBox_SelectionChanged;
             DayFrameComboBox.SelectionChanged += DayFrameComboBox_SelectionChanged;
             if (ProductInfoHelper.ProductCode == 7)    // new V-locity
             {
@@ -68,16 +70,20 @@ namespace Zalvodor.Views
 
             if (ProductInfoHelper.ProductCode == 1)  // old Zalvodor 15
             {
-                _pageTitle.Text = _pageTitle.Text + ": " + BenefitsSummary.Properties.Resources.SystemOverviewView_Since_Installation + " (" + _viewModel.EarliestDBInitTimeText + ")";
+                _pageTitle.Text = BenefitsSummary.Properties.Resources.SystemOverview_PageTitle_Home + ": " + BenefitsSummary.Properties.Resources.SystemOverviewView_Since_Installation + " (" + _viewModel.EarliestDBInitTimeText + ")";
             }
+            _expandAllControl.Expanded -= _expandAllControl_Expanded;
             _expandAllControl.Expanded += _expandAllControl_Expanded;
+            _expandAllControl.Collapsed -= _expandAllControl_Collapsed;
             _expandAllControl.Collapsed += _expandAllControl_Collapsed;
 
             _daySelectionPanel.Visibility = Visibility.Collapsed;
             _dbStartDate.Visibility = Visibility.Visible;
             SetupDefaultDays();
 
+            _StartDatePicker.KeyUp -= _CustomDatePicker_KeyUp;
             _StartDatePicker.KeyUp += _CustomDatePicker_KeyUp;
+            _EndDatePicker.KeyUp -= _CustomDatePicker_KeyUp;
             _EndDatePicker.KeyUp += _CustomDatePicker_KeyUp;
 
             // The normal brush takes the themed foreground of the memory title. If that foreground
@@ -296,14 +302,14 @@ namespace Zalvodor.Views
         #endregion
         #region Day Hour interval changed
         /// <summary>
-        /// Both pickers must hold a date here, because the casts throw on an empty selection.
-        /// SetupDefaultDays fills both pickers when the view loads.
+        /// An empty picker stands for the default range of SetupDefaultDays: the start of the
+        /// recorded history, or today.
         /// </summary>
         private void DayHourSelectionChanged()
         {
             int index = DayFrameComboBox.SelectedIndex;
 
-            _viewModel.DayHourSelectionChanged(index, 0, (DateTime)_StartDatePicker.SelectedDate, (DateTime)_EndDatePicker.SelectedDate);
+            _viewModel.DayHourSelectionChanged(index, 0, _StartDatePicker.SelectedDate ?? _viewModel.DBInitTime.Date, _EndDatePicker.SelectedDate ?? DateTime.Today);
         }
         #endregion
         #region Page links

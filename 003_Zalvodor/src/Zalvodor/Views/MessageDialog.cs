@@ -65,8 +65,7 @@ namespace Zalvodor.Views
                     dialog.Button0.Visibility = Visibility.Collapsed;
                     break;
                 case MessageDialogButtons.OkCopyToClipboard:
-                    dialog.Button0.Visibility = Visibility.Collapsed;
-                    dialog.Button1.Visibility = Visibility.Collapsed;
+                    dialog.Button2.Visibility = Visibility.Collapsed;
                     break;
             }
 
@@ -108,16 +107,15 @@ namespace Zalvodor.Views
             {
                 string exception = "Unable to show message dialog." + Environment.NewLine + "    Original Exception: " + message + Environment.NewLine + details + Environment.NewLine + "    Additional Exception: " + ex;
 
-                return MessageDialogResult.Ok;
+                return MessageDialogResult.Cancel;
             }
         }
 
         private void DragOnMouseDown (object sender, MouseButtonEventArgs e)
         {
-            // Dragging follows the primary button, which is the physical right button when the
-            // buttons are swapped.
-            if ((e.LeftButton == MouseButtonState.Pressed && !System.Windows.Forms.SystemInformation.MouseButtonsSwapped) 
-                || (e.RightButton == MouseButtonState.Pressed && System.Windows.Forms.SystemInformation.MouseButtonsSwapped))
+            // Dragging follows the primary button. The system has already swapped the buttons, so
+            // LeftButton is the primary one, which DragMove needs down.
+            if (e.LeftButton == MouseButtonState.Pressed)
             {
                 this.DragMove();
             }

@@ -31,8 +31,9 @@ namespace Zalvodor.Views
             }
 
             _viewModel = (ViewModels.ScanStatusViewModel)this.DataContext;
-            // This runs on every Loaded event, so each load adds another ProgressChanged handler
-            // on the shared scanner instance.
+            // This runs on every Loaded event, so the handler is removed before it is added and
+            // the shared scanner holds it once.
+            Benefits.Core.RemoteScanner.NetworkScanner.GetInstance().ProgressChanged -= new Benefits.Core.RemoteScanner.NetworkScanner.UpdateDelegate(_viewModel.NWScanner_ProgressChanged);
             Benefits.Core.RemoteScanner.NetworkScanner.GetInstance().ProgressChanged += new Benefits.Core.RemoteScanner.NetworkScanner.UpdateDelegate(_viewModel.NWScanner_ProgressChanged);
         }
 
