@@ -138,11 +138,6 @@ namespace Zalvodor.Reports
                                               aggregateException.Handle(
                                                       ex =>
                                                           {
-                                                              if (ex is IOException)
-                                                              {
-                                                                  Dispatcher.Invoke(new Action(() => MessageBox.Show(ex.Message)));
-                                                                  return true;
-                                                              }
                                                               Dispatcher.Invoke(new Action(() => MessageBox.Show(ex.Message)));
                                                               return true;
                                                           });

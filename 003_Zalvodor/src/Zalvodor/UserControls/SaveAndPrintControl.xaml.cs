@@ -6,7 +6,6 @@ using Zalvodor.Contracts;
 using Zalvodor.Reports;
 using BenefitsSummary;
 using System;
-using System.IO;
 
 namespace Zalvodor.UserControls
 {
@@ -87,10 +86,6 @@ namespace Zalvodor.UserControls
                                       _viewModel.ReportParameters,
                                       savePath);
 
-            }
-            catch(IOException ioEx)
-            {
-                MessageBox.Show(string.Format(BenefitsSummary.Properties.Resources.Common_UnableToSaveReport, ioEx.Message));
             }
             catch(Exception ex)
             {
