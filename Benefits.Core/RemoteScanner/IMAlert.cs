@@ -128,7 +128,7 @@ namespace Benefits.Core.RemoteScanner
             get
             {
                 string theMessage = ImHelthState.ToString();
-                if ((int)ImHelthState == 0)
+                if (ImHelthState == IMState.Healthy)
                 {
                     return theMessage;
                 }

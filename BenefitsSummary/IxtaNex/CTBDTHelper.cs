@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using Benefits.Core.RemoteScanner;
 using IxtaNex;
 
 namespace IxtaNex
@@ -228,9 +229,9 @@ namespace BenefitsSummary.IxtaNex
         /// <returns></returns>
         public static int LoadHourData(XmlNode hourNode, ref HourData hour)
         {
-            // Returns 0 on success and 0xf001 if any read throws, including when hour is null.
-            // Fields are filled in order, so after a failure those assigned before the failing
-            // attribute hold new values and the rest keep whatever they held before.
+            // Returns 0 on success and ERROR_INVALID_FORMAT if any read throws, including when hour
+            // is null. Fields are filled in order, so after a failure those assigned before the
+            // failing attribute hold new values and the rest keep whatever they held before.
             int err = 0;
             try
             {
@@ -333,7 +334,7 @@ namespace BenefitsSummary.IxtaNex
             }
             catch
             {
-                err = 0xf001;
+                err = Errors.ERROR_INVALID_FORMAT;
             }
             return err;
         }

@@ -118,8 +118,9 @@ namespace IxtaNex
 
 
         /// <summary>
-        /// Parses a benefits-summary XML into the fields and the hourly list. Returns 61441 when
-        /// there is no HourTotals/Hour node or a step throws, and then listeners are not told.
+        /// Parses a benefits-summary XML into the fields and the hourly list. Returns
+        /// ERROR_INVALID_FORMAT when there is no HourTotals/Hour node or a step throws, and then
+        /// listeners are not told.
         /// </summary>
         public int LoadReportData(String resultXML)
         {
@@ -137,7 +138,7 @@ namespace IxtaNex
                 {
                     // This early return skips the change notification, so listeners are not told,
                     // and every field keeps the values from the previous load.
-                    return 61441;
+                    return Errors.ERROR_INVALID_FORMAT;
                 }
                 // Only the first Hour under HourTotals feeds the totals. Any further Hour nodes
                 // there are ignored.
@@ -213,7 +214,7 @@ namespace IxtaNex
             }
             catch
             {
-                result = 61441;
+                result = Errors.ERROR_INVALID_FORMAT;
             }
             // Listeners are notified only when the whole report was read.
             if (result == 0)
@@ -233,13 +234,13 @@ namespace IxtaNex
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.XmlResolver = null;
                 xmlDoc.LoadXml(statusXML);
-                // When there are no Host nodes, or the status fails to load, this returns 61441.
-                // Each host is handled on its own, and UpdateMachineStatus catches
+                // When there are no Host nodes, or the status fails to load, this returns
+                // ERROR_INVALID_FORMAT. Each host is handled on its own, and UpdateMachineStatus catches
                 // its own errors, so one bad host does not stop the rest.
                 XmlNodeList SNL = xmlDoc.SelectNodes("//ScanStatus//Host");
                 if (SNL.Count == 0)
                 {
-                    return 61441;
+                    return Errors.ERROR_INVALID_FORMAT;
                 }
                 foreach (XmlNode node in SNL)
                 {
@@ -248,7 +249,7 @@ namespace IxtaNex
             }
             catch
             {
-                result = 61441;
+                result = Errors.ERROR_INVALID_FORMAT;
             }
             return result;
         }

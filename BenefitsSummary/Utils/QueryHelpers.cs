@@ -1,3 +1,4 @@
+using Benefits.Core.RemoteScanner;
 using IxtaNex;
 using System.Xml;
 
@@ -7,8 +8,8 @@ namespace BenefitsSummary.Utils
     {
 
         /// <summary>
-        /// Returns 0 on success and 61441 on any exception. Fields set before the failure keep
-        /// their new values; later ones keep their old values.
+        /// Returns 0 on success and ERROR_INVALID_FORMAT on any exception. Fields set before the
+        /// failure keep their new values; later ones keep their old values.
         /// </summary>
         public static int ParseVersionInfo(string versionXML)
         {
@@ -37,14 +38,14 @@ namespace BenefitsSummary.Utils
             }
             catch (System.Exception)
             {
-                hr = 61441;
+                hr = Errors.ERROR_INVALID_FORMAT;
             }
 
             return hr;
         }
 
         /// <summary>
-        /// Uses the same return convention as ParseVersionInfo, with 61441 on any failure.
+        /// Uses the same return convention as ParseVersionInfo, with ERROR_INVALID_FORMAT on any failure.
         /// </summary>
         public static int ParseLicenseInfo(string licenseXML)
         {
@@ -66,7 +67,7 @@ namespace BenefitsSummary.Utils
             }
             catch (System.Exception)
             {
-                hr = 61441;
+                hr = Errors.ERROR_INVALID_FORMAT;
             }
 
             return hr;
@@ -102,7 +103,7 @@ namespace BenefitsSummary.Utils
             }
             catch (System.Exception)
             {
-                hr = 61441;
+                hr = Errors.ERROR_INVALID_FORMAT;
             }
 
             return hr;

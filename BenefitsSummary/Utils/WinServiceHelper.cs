@@ -14,7 +14,7 @@ namespace BenefitsSummary.Utils
         {
             // Only product code 7 starts a service; for every other product this returns without
             // touching any service.
-            if (ProductInfoHelper.ProductCode == 7) // Is this vl?
+            if (ProductInfoHelper.ProductCode == ProductInfoHelper.VLOCITY_PROD_CODE)
             {
                 Start(VL_SERVICE_NAME);
             }

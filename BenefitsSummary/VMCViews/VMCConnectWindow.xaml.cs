@@ -52,8 +52,8 @@ namespace BenefitsSummary.VMCViews
         }
 
         /// <summary>
-        /// Returns 0 on success. Returns 0xF001 both when the reply has no hosts and on any
-        /// exception. The shared list is cleared first, so it is empty on the first two outcomes.
+        /// Returns 0 on success. Returns ERROR_INVALID_FORMAT both when the reply has no hosts and
+        /// on any exception. The shared list is cleared first, so it is empty on the first two outcomes.
         /// </summary>
         public int LoadVMCMachineList(string resultXML)
         {
@@ -73,7 +73,7 @@ namespace BenefitsSummary.VMCViews
                 // return no machine
                 if (nodelist.Count == 0)
                 {
-                    return 0xF001;
+                    return Errors.ERROR_INVALID_FORMAT;
                 }
 
                 foreach (XmlNode node in nodelist)
@@ -85,7 +85,7 @@ namespace BenefitsSummary.VMCViews
             {
                 // An exception partway through the loop leaves the hosts already added in the
                 // shared list.
-                Error = 0xF001;
+                Error = Errors.ERROR_INVALID_FORMAT;
             }
             return Error;
         }

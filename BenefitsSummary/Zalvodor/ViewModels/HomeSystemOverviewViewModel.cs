@@ -223,7 +223,7 @@ namespace Zalvodor.ViewModels
 			{
 				// Index 7 is the custom range in the DayHourSelectionChanged mapping. Automatic
 				// refresh skips it so a custom range is left as chosen.
-				if (this._daySelectionIndex == 7)
+				if (this._daySelectionIndex == (int)DaySelection.Custom)
 				{
 					return;
 				}
@@ -1458,7 +1458,7 @@ namespace Zalvodor.ViewModels
                     case (int)DaySelection.Last_6_Months:
                         startDate = DateTime.Now.AddDays(-180).Date;
                         break;
-                    case 7:
+                    case (int)DaySelection.Custom:
                         startDate = DateTime.Now.Date;
                         endDate = DateTime.Now.Date; ;
                         break;
@@ -1489,7 +1489,7 @@ namespace Zalvodor.ViewModels
 			{
                 // Product code 7 shows only the product name. Any other code shows the scan
                 // summary of successful machines out of the total scanned.
-                if (ProductInfoHelper.ProductCode == 7)
+                if (ProductInfoHelper.ProductCode == ProductInfoHelper.VLOCITY_PROD_CODE)
                 {
                     return ProductInfoHelper.ProductName;
                 }

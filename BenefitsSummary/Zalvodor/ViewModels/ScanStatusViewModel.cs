@@ -17,7 +17,7 @@ namespace Zalvodor.ViewModels
         {
             get
             {
-                if (ProductInfoHelper.ProductCode == 7) // vl
+                if (ProductInfoHelper.ProductCode == ProductInfoHelper.VLOCITY_PROD_CODE)
                     return Resources.ConnectLocal_Description;
                 else
                     return Resources.ScanStatus_Description;
@@ -41,7 +41,7 @@ namespace Zalvodor.ViewModels
         {
             // For product code 7 progress is ignored, so BenefitsDataAvailable keeps its
             // constructor value of false.
-            if (ProductInfoHelper.ProductCode == 7)
+            if (ProductInfoHelper.ProductCode == ProductInfoHelper.VLOCITY_PROD_CODE)
                 return;
 
             BenefitsDataAvailable = true;

@@ -57,7 +57,7 @@ namespace Zalvodor.Views
             // when the view is shown again, so each handler is removed before it is added.
             DayFrameComboBox.SelectionChanged -= DayFrameComboBox_SelectionChanged;
             DayFrameComboBox.SelectionChanged += DayFrameComboBox_SelectionChanged;
-            if (ProductInfoHelper.ProductCode == 7)    // new V-locity
+            if (ProductInfoHelper.ProductCode == ProductInfoHelper.VLOCITY_PROD_CODE)
             {
                 _dateRangeSelector.Visibility = Visibility.Visible;
                 _featurePane.Visibility = Visibility.Visible;
@@ -68,7 +68,7 @@ namespace Zalvodor.Views
                 _featurePane.Visibility = Visibility.Collapsed;
             }
 
-            if (ProductInfoHelper.ProductCode == 1)  // old Zalvodor 15
+            if (ProductInfoHelper.ProductCode == ProductInfoHelper.ZALVODOR_PROD_CODE)
             {
                 _pageTitle.Text = BenefitsSummary.Properties.Resources.SystemOverview_PageTitle_Home + ": " + BenefitsSummary.Properties.Resources.SystemOverviewView_Since_Installation + " (" + _viewModel.EarliestDBInitTimeText + ")";
             }
