@@ -33,8 +33,7 @@ namespace BenefitsInterop
             else
             {
 				strMachineListPtr = Marshal.StringToHGlobalAnsi(strMachineList);
-				sbyte* lppartial_pwszMachineList = (sbyte*)(strMachineListPtr.ToPointer());
-				rtnVal = CTBDT.CTBDT_AddMachines(m_hCTbdt.ToPointer(), lppartial_pwszMachineList);
+				rtnVal = CTBDT.CTBDT_AddMachines(m_hCTbdt.ToPointer(), (sbyte*)strMachineListPtr.ToPointer());
 			}
 			// The ANSI copy exists only if the native call ran. It is freed once the call returns,
 			// so the native side must not keep the pointer.

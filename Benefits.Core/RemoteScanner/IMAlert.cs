@@ -23,13 +23,13 @@ namespace Benefits.Core.RemoteScanner
         public static DrvStatus FromUint64(ulong uint64Val)
         {
             DrvStatus stat = new DrvStatus();
-            stat.dkdfm = (uint64Val & 15uL);
-            stat.dktlfsmf = (uint64Val & 240uL) >> 4;
-            stat.tcesd = (uint64Val & 3840uL) >> 8;
-            stat.tcefs = (uint64Val & 61440uL) >> 12;
-            stat.dkrtwrt = (uint64Val & 983040uL) >> 16;
+            stat.dkdfm = (uint64Val & 0xFuL);
+            stat.dktlfsmf = (uint64Val & 0xF0uL) >> 4;
+            stat.tcesd = (uint64Val & 0xF00uL) >> 8;
+            stat.tcefs = (uint64Val & 0xF000uL) >> 12;
+            stat.dkrtwrt = (uint64Val & 0xF0000uL) >> 16;
             // This mask is every bit from bit 20 upward, so reserved holds up to 44 bits.
-            stat.reserved = (uint64Val & 18446744073708503040uL) >> 20;
+            stat.reserved = (uint64Val & 0xFFFFFFFFFFF00000uL) >> 20;
             return stat;
         }
 
@@ -39,9 +39,7 @@ namespace Benefits.Core.RemoteScanner
         /// </summary>
         public ulong ToUint64()
         {
-            ulong colctv = 0x0u;
-            colctv = dkdfm | (dktlfsmf << 4) | (tcesd << 8) | (tcefs << 12) | (dkrtwrt << 16) | (reserved << 20);
-            return colctv;
+            return dkdfm | (dktlfsmf << 4) | (tcesd << 8) | (tcefs << 12) | (dkrtwrt << 16) | (reserved << 20);
         }
     }
 

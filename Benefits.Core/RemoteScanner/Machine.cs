@@ -4,8 +4,6 @@ using System.Windows.Media;
 
 namespace Benefits.Core.RemoteScanner
 {
-    using Benefits.Core.RemoteScanner;
-
     /// <summary>
     /// Holds one scanned server: its connection data, its raw status and counters, and display
     /// values derived from them.
@@ -352,7 +350,7 @@ namespace Benefits.Core.RemoteScanner
                     ret = Errors.ERROR_INVALID_FORMAT;
                     return ret;
                 }
-                newMac.SSL = tmp[0].Equals("https") ? true : false;
+                newMac.SSL = tmp[0].Equals("https");
                 newMac.Name = tmp[1].TrimStart(new char[] { '/' });
                 // Every parsed machine starts as Failed until a scan updates it.
                 newMac.Status = MachineStatus.Failed;

@@ -65,13 +65,8 @@ namespace IxtaNex
         {
             get 
             {
-                // to convert binary megabytes
-                double toMBPerSec = (1024.0 * 1024.0);
-
                 // Bytes per second to binary megabytes per second: 3145728 / 1048576 = 3.0.
-                double mB_per_sec = throughputPerSec / toMBPerSec;
-
-                return mB_per_sec;
+                return throughputPerSec / (1024.0 * 1024.0);
             }
         }
 

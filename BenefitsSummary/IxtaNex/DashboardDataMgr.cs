@@ -278,18 +278,18 @@ namespace IxtaNex
             myMac.Sysmemsize_total_mb = XmlHelper.GetXmlUInt64Attribute(SummaryNode, "sysmemsize_total_mb");
             myMac.Sysmemsize_avail_mb = XmlHelper.GetXmlUInt64Attribute(SummaryNode, "sysmemsize_avail_mb");
             myMac.Rdiocnt = XmlHelper.GetXmlUInt64Attribute(SummaryNode, "rdiocnt");
-            myMac.Rdiotime_usecs = (ulong)XmlHelper.GetXmlUInt64Attribute(SummaryNode, "rdiotime_usecs");
+            myMac.Rdiotime_usecs = XmlHelper.GetXmlUInt64Attribute(SummaryNode, "rdiotime_usecs");
             myMac.Rdiosize_bytes = XmlHelper.GetXmlUInt64Attribute(SummaryNode, "rdiosize_bytes");
             myMac.Rdcachehits_iocnt = XmlHelper.GetXmlUInt64Attribute(SummaryNode, "rdcachehits_iocnt");
             myMac.Rdcachehits_bytes = XmlHelper.GetXmlUInt64Attribute(SummaryNode, "rdcachehits_bytes");
             myMac.Rdextioreduce_iocnt = XmlHelper.GetXmlUInt64Attribute(SummaryNode, "rdextioreduce_iocnt");
 
             myMac.Wrtiocnt = XmlHelper.GetXmlUInt64Attribute(SummaryNode, "wrtiocnt");
-            myMac.Wrtiotime_usecs = (ulong)XmlHelper.GetXmlUInt64Attribute(SummaryNode, "wrtiotime_usecs");
+            myMac.Wrtiotime_usecs = XmlHelper.GetXmlUInt64Attribute(SummaryNode, "wrtiotime_usecs");
             myMac.Wrtiosize_bytes = XmlHelper.GetXmlUInt64Attribute(SummaryNode, "wrtiosize_bytes");
             myMac.Wrtcachehits_iocnt = XmlHelper.GetXmlUInt64Attribute(SummaryNode, "wrtcachehits_iocnt");
             myMac.Wrtextioreduce_iocnt = XmlHelper.GetXmlUInt64Attribute(SummaryNode, "wrtextioreduce_iocnt");
-            myMac.IOTime = (ulong)XmlHelper.GetXmlUInt64Attribute(SummaryNode, "iotime");
+            myMac.IOTime = XmlHelper.GetXmlUInt64Attribute(SummaryNode, "iotime");
 
         }
 

@@ -308,7 +308,7 @@ namespace IxtaNex
                 if (node.Attributes[attribName] != null)
                 {
                     ival = Int32.Parse(node.Attributes[attribName].Value);
-                    boolval = (ival > 0) ? true : false;
+                    boolval = ival > 0;
                 }
             }
             catch (Exception)
@@ -406,7 +406,6 @@ namespace IxtaNex
             xmlstr.Append("<");
             xmlstr.Append(nodeName);
             xmlstr.Append(">");
-             string ss = NodeValue.GetType().ToString();
 
             if (NodeValue.GetType() == true.GetType())
             {

@@ -94,7 +94,7 @@ namespace BenefitsSummary.Utils
                 XmlNode xmlRebootRequired = xmlDoc.SelectSingleNode("//Install//RebootRequired");
                 int rebootNeeded = XmlHelper.GetXmlInt32Attribute(xmlRebootRequired, "value");
                 // Any positive value means a reboot is required; 0 and negative values do not.
-                ProductInfoHelper.RebootRequired = rebootNeeded > 0 ? true : false;
+                ProductInfoHelper.RebootRequired = rebootNeeded > 0;
 
                 XmlNode xmlBAStatus = xmlDoc.SelectSingleNode("//Install//BAPhase");
                 // ProductInfoHelper.IsPausedByBA reads this phase.

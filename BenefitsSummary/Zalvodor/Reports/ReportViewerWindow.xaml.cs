@@ -33,16 +33,14 @@ namespace Zalvodor.Reports
         public ReportViewerWindow()
         {
             InitializeComponent();
-            var iconBmpFrame = GetMainIcon();
-            this.Icon = iconBmpFrame;
+            this.Icon = GetMainIcon();
         }
 
         BitmapFrame GetMainIcon()
         {
             string iconURL = "pack://application:,,," + GetProductIcon;
             var iconUri = new Uri(iconURL,UriKind.RelativeOrAbsolute);
-            BitmapFrame iconBmpFrame = BitmapFrame.Create(iconUri);
-            return iconBmpFrame;
+            return BitmapFrame.Create(iconUri);
         }
 
         /// <summary>

@@ -149,18 +149,13 @@ namespace Zalvodor.ViewModels
             // points would stay in the dictionary.
             _HourDataDictionary.Clear();
 
-            Dashboard24HrDataType datattype = Dashboard24HrDataType.TotIOElimCount;
-
             // Every key the loop below writes to must exist here, or the indexer throws
             // KeyNotFoundException. The casts create series for Dashboard24HrDataType values 1 to
             // 15, so each named member used below must fall in that range. GetDataType relies on
             // the same range through its +1 offset.
             for (int v = 1; v < 16; v++)
             {
-                DataSeries dataSeries = new DataSeries(); 
-
-                datattype = (Dashboard24HrDataType)v; 
-                _HourDataDictionary[datattype] = dataSeries;
+                _HourDataDictionary[(Dashboard24HrDataType)v] = new DataSeries();
             }
 
 
@@ -170,22 +165,22 @@ namespace Zalvodor.ViewModels
 
             foreach (var item in _dashboardManager.HourlyDataList)
             {
-                _HourDataDictionary[Dashboard24HrDataType.TotIOElimCount].Add(new DataPoint(HourCounter.ToString(), (double)item.IOEliminatedTotal));
+                _HourDataDictionary[Dashboard24HrDataType.TotIOElimCount].Add(new DataPoint(HourCounter.ToString(), item.IOEliminatedTotal));
                 _HourDataDictionary[Dashboard24HrDataType.ReadIOElimPct].Add(new DataPoint(HourCounter.ToString(), item.readIOEliminatedPercent));
                 _HourDataDictionary[Dashboard24HrDataType.ReadIOElimCount].Add(new DataPoint(HourCounter.ToString(), item.ioEliminatedRead));
                 _HourDataDictionary[Dashboard24HrDataType.WriteIOElimPct].Add(new DataPoint(HourCounter.ToString(), item.writeIOEliminatedPercent));
                 _HourDataDictionary[Dashboard24HrDataType.WriteIOElimCount].Add(new DataPoint(HourCounter.ToString(), item.ioEliminatedWrite));
 
-                _HourDataDictionary[Dashboard24HrDataType.AvgAvailMem].Add(new DataPoint(HourCounter.ToString(), (double)item.AvailMemGB));
-                _HourDataDictionary[Dashboard24HrDataType.AvgMemUsedByIM].Add(new DataPoint(HourCounter.ToString(), (double)item.UsedMemGB));
-                _HourDataDictionary[Dashboard24HrDataType.FragsPreventedByIW].Add(new DataPoint(HourCounter.ToString(), (double)item.fragPreventedbyIntelliWrite));
-                _HourDataDictionary[Dashboard24HrDataType.ReadWritePct].Add(new DataPoint(HourCounter.ToString(), (double)item.percentIOReads));
+                _HourDataDictionary[Dashboard24HrDataType.AvgAvailMem].Add(new DataPoint(HourCounter.ToString(), item.AvailMemGB));
+                _HourDataDictionary[Dashboard24HrDataType.AvgMemUsedByIM].Add(new DataPoint(HourCounter.ToString(), item.UsedMemGB));
+                _HourDataDictionary[Dashboard24HrDataType.FragsPreventedByIW].Add(new DataPoint(HourCounter.ToString(), item.fragPreventedbyIntelliWrite));
+                _HourDataDictionary[Dashboard24HrDataType.ReadWritePct].Add(new DataPoint(HourCounter.ToString(), item.percentIOReads));
                 _HourDataDictionary[Dashboard24HrDataType.IOResponseTime].Add(new DataPoint(HourCounter.ToString(), item.ioResponseTime));
                 _HourDataDictionary[Dashboard24HrDataType.Throughput].Add(new DataPoint(HourCounter.ToString(), item.ThroughputTotalGB));
                 _HourDataDictionary[Dashboard24HrDataType.ThroughputMBps].Add(new DataPoint(HourCounter.ToString(), item.ThroughputMBPerSec));
                 _HourDataDictionary[Dashboard24HrDataType.CacheHitIOSizeGB].Add(new DataPoint(HourCounter.ToString(), item.CacheHitIOSizeGB));
-                _HourDataDictionary[Dashboard24HrDataType.IOPS].Add(new DataPoint(HourCounter.ToString(), (double)item.iops));
-                _HourDataDictionary[Dashboard24HrDataType.IOTimeSaved].Add(new DataPoint(HourCounter.ToString(), (double)item.IOSavedSec));
+                _HourDataDictionary[Dashboard24HrDataType.IOPS].Add(new DataPoint(HourCounter.ToString(), item.iops));
+                _HourDataDictionary[Dashboard24HrDataType.IOTimeSaved].Add(new DataPoint(HourCounter.ToString(), item.IOSavedSec));
                 HourCounter++;
             }
 
@@ -577,7 +572,7 @@ namespace Zalvodor.ViewModels
 				{
                     return BenefitsSummary.Properties.Resources.Common_NA;
 				}
-				return (string)getDecimalNum(_dashboardManager.Iops);
+				return getDecimalNum(_dashboardManager.Iops);
 			}
 		}
 
@@ -589,7 +584,7 @@ namespace Zalvodor.ViewModels
 				{
                     return BenefitsSummary.Properties.Resources.Common_NA;
 				}
-				return (string)getDecimalNum(_dashboardManager.IopsMin);
+				return getDecimalNum(_dashboardManager.IopsMin);
 			}
 		}
 
@@ -601,7 +596,7 @@ namespace Zalvodor.ViewModels
 				{
                     return BenefitsSummary.Properties.Resources.Common_NA;
 				}
-				return (string)getDecimalNum(_dashboardManager.IopsMax);
+				return getDecimalNum(_dashboardManager.IopsMax);
 			}
 		}
 
@@ -692,7 +687,7 @@ namespace Zalvodor.ViewModels
 					// as "001 01:01:01". Before the first update the default "00:00:00" has no day
 					// field.
 					long ioTimeMillisec = _dashboardManager.IOSavedTimeUSec / 1000;
-                    ioSavedTimeString = TimeSpan.FromMilliseconds((double)ioTimeMillisec).ToString(@"ddd\ hh\:mm\:ss");
+                    ioSavedTimeString = TimeSpan.FromMilliseconds(ioTimeMillisec).ToString(@"ddd\ hh\:mm\:ss");
 				}
 				return ioSavedTimeString;
 			}
@@ -902,8 +897,7 @@ namespace Zalvodor.ViewModels
 
         internal Dashboard24HrDataType DataSelectorSelectionChanged(int dataIndex)
         {
-           Dashboard24HrDataType dataType = GetDataType(dataIndex);
-           return dataType;
+           return GetDataType(dataIndex);
         }
 
         private Dashboard24HrDataType GetDataType(int dataIndex)
@@ -911,8 +905,7 @@ namespace Zalvodor.ViewModels
           // Selector positions are zero-based and the series keys start at 1. Index 0 gives value
           // 1 and index 14 gives value 15. An index outside that range gives a type with no
           // series, and GetDataSeris throws for it once the dictionary has been filled.
-          Dashboard24HrDataType dataType =   (Dashboard24HrDataType)(dataIndex + 1);
-          return dataType;
+          return (Dashboard24HrDataType)(dataIndex + 1);
         }
 
         internal DataSeries GetDataSeris(Dashboard24HrDataType dataType)
@@ -1434,7 +1427,7 @@ namespace Zalvodor.ViewModels
                 printableDate += _dayFilterValues[_daySelectionIndex];
                 DateTime startDate ,endDate; 
                 startDate = DBInitTime.Date;
-                endDate = DateTime.Now.Date; ;
+                endDate = DateTime.Now.Date;
 
                 // Every range ends today. The start is that many days back, truncated to midnight.
                 // The 3- and 6-month entries count 90 and 180 days, not calendar months.
@@ -1460,7 +1453,7 @@ namespace Zalvodor.ViewModels
                         break;
                     case (int)DaySelection.Custom:
                         startDate = DateTime.Now.Date;
-                        endDate = DateTime.Now.Date; ;
+                        endDate = DateTime.Now.Date;
                         break;
                 }
 

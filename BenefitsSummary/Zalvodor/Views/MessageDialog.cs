@@ -103,10 +103,8 @@ namespace Zalvodor.Views
                 // leaves it false or null, which gives Cancel.
                 return dialog.ShowDialog() == true ? MessageDialogResult.Ok : MessageDialogResult.Cancel;
             }
-            catch(Exception ex)
+            catch(Exception)
             {
-                string exception = "Unable to show message dialog." + Environment.NewLine + "    Original Exception: " + message + Environment.NewLine + details + Environment.NewLine + "    Additional Exception: " + ex;
-
                 return MessageDialogResult.Cancel;
             }
         }
@@ -142,7 +140,7 @@ namespace Zalvodor.Views
             {
                 Clipboard.SetText(buffer.ToString());
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
