@@ -52,7 +52,7 @@ namespace BenefitsSummary
             string productInfo = _scanner.GetProductInfo(LocalMachine(), out retCode);
             QueryHelpers.ParseVersionInfo(productInfo);
             QueryHelpers.ParseLicenseInfo(productInfo);
-            QueryHelpers.ParseInstllInfo(productInfo);
+            QueryHelpers.ParseInstallInfo(productInfo);
 
             string machineList = "";
             int ret = 0;

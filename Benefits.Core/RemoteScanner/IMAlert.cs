@@ -92,7 +92,7 @@ namespace Benefits.Core.RemoteScanner
         /// non-memory or critical-memory bit is also set. Any other nonzero product status means
         /// Error.
         /// </summary>
-        public IMAlert.IMState ImHelthState
+        public IMAlert.IMState ImHealthState
         {
             get
             {
@@ -125,8 +125,8 @@ namespace Benefits.Core.RemoteScanner
         {
             get
             {
-                string theMessage = ImHelthState.ToString();
-                if (ImHelthState == IMState.Healthy)
+                string theMessage = ImHealthState.ToString();
+                if (ImHealthState == IMState.Healthy)
                 {
                     return theMessage;
                 }
@@ -263,7 +263,7 @@ namespace Benefits.Core.RemoteScanner
             get
             {
                 // Warning gives an empty description, the same as Healthy.
-                if (ImHelthState == IMAlert.IMState.Error)
+                if (ImHealthState == IMAlert.IMState.Error)
                 {
                     return "Product is not running optimally. Click for more infomation.";
                 }

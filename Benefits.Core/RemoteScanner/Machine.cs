@@ -314,7 +314,7 @@ namespace Benefits.Core.RemoteScanner
                 IMAlert ima = new IMAlert();
                 ima.ProductStatus = ProductStatus;
                 ima.DriverStatus = DriverStatus;
-                switch (ima.ImHelthState)
+                switch (ima.ImHealthState)
                 {
                     case IMAlert.IMState.Error:
                         return Brushes.Red;

@@ -400,7 +400,7 @@ namespace IxtaNex
         /// reads it back the same way. The value text is not escaped, so it must not contain markup
         /// characters. A null value throws.
         /// </summary>
-        public static string BuildNoteString(string nodeName, object NodeValue)
+        public static string BuildNodeString(string nodeName, object NodeValue)
         {
             StringBuilder xmlstr = new StringBuilder();
             xmlstr.Append("<");

@@ -77,7 +77,7 @@ namespace BenefitsSummary.Utils
         /// Uses the same return convention as ParseVersionInfo. InstallTime is stored as the raw
         /// attribute string.
         /// </summary>
-        public static int ParseInstllInfo(string InstallInfoXML)
+        public static int ParseInstallInfo(string InstallInfoXML)
         {
             int hr = 0;
 

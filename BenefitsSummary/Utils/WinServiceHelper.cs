@@ -70,9 +70,9 @@ namespace BenefitsSummary.Utils
                     System.Console.WriteLine("Service status: " + serviceController.Status.ToString());
                 }
             }
-            catch (Exception service)
+            catch (Exception ex)
             {
-                System.Console.WriteLine("Failed : " + service.Message);
+                System.Console.WriteLine("Failed : " + ex.Message);
             }
         }
     }

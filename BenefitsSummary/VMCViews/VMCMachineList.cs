@@ -74,22 +74,22 @@ namespace BenefitsSummary.VMCViews
             return bRetVal;
         }
         public static string GetVMCMachineListFile() {
-            string bRetVal = MAC_LIST_FILE_NAME;
-            string bFullPath = "";
+            string listFile = MAC_LIST_FILE_NAME;
+            string fullPath = "";
             string fileName = "BenefitsSummary.exe";
             try {
-                Assembly service = Assembly.GetEntryAssembly();
-                if (service.GetModules() != null) fileName = service.GetModules()[0].Name;
-                bFullPath = Assembly.GetEntryAssembly().Location;
+                Assembly entryAssembly = Assembly.GetEntryAssembly();
+                if (entryAssembly.GetModules() != null) fileName = entryAssembly.GetModules()[0].Name;
+                fullPath = Assembly.GetEntryAssembly().Location;
                 // Swaps the program's file name for the list file name in its full path, e.g.
                 // C:\App\BenefitsSummary.exe becomes C:\App\VMCScanMacList.txt. After any
                 // exception the bare file name is returned, which resolves against the current
                 // directory.
-                bRetVal = bFullPath.Replace(fileName, MAC_LIST_FILE_NAME);
+                listFile = fullPath.Replace(fileName, MAC_LIST_FILE_NAME);
             }
             catch
             { }
-            return bRetVal;
+            return listFile;
         }
         private bool WriteMacListToFile(string filename, string machineList) {
             bool bRetVal = false;
@@ -104,7 +104,7 @@ namespace BenefitsSummary.VMCViews
             return bRetVal;
         }
         public int SaveVMCScanList() {
-            int bRetVal = 0;
+            int ret = 0;
 
             string saveString = "";
             foreach (Machine mac in _vmcMacList.Machines) {
@@ -116,12 +116,12 @@ namespace BenefitsSummary.VMCViews
             string fileName = GetVMCMachineListFile();
             // StreamWriter replaces any existing file. Returns 0 on success.
             if (!WriteMacListToFile(fileName, saveString)){
-                bRetVal = (int)BusinessEntityStatus.FILE_WRITE_FAILED;
+                ret = (int)BusinessEntityStatus.FILE_WRITE_FAILED;
             }
-            return bRetVal;
+            return ret;
         }
         public static int LoadVMCScanList(ref string vmcScanMacList) {
-            int bRetVal = 0;
+            int ret = 0;
             // vmcScanMacList is left unchanged when the file is missing or cannot be read.
             if (!System.IO.File.Exists(GetVMCMachineListFile())) return (int)BusinessEntityStatus.FILE_READ_FAILED; 
             try {
@@ -132,8 +132,8 @@ namespace BenefitsSummary.VMCViews
                     vmcScanMacList = vmcScanMacList.TrimEnd(';');
                 }
             }
-            catch (Exception) { bRetVal = (int)BusinessEntityStatus.FILE_READ_FAILED; }
-            return bRetVal;
+            catch (Exception) { ret = (int)BusinessEntityStatus.FILE_READ_FAILED; }
+            return ret;
         }
     }
 }

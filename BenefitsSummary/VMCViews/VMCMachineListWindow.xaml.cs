@@ -116,8 +116,8 @@ namespace BenefitsSummary.VMCViews {
         {
             IxtaNex.DashboardDayType days = IxtaNex.DashboardDayType.All;
             // SelectedIndex is -1 when nothing is chosen, and that case falls to the default, All.
-            int bRetVal = VMCDayFrameComboBox.SelectedIndex;
-            switch (bRetVal)
+            int selectedIndex = VMCDayFrameComboBox.SelectedIndex;
+            switch (selectedIndex)
             {
                 case 0:
                     days = IxtaNex.DashboardDayType.All;

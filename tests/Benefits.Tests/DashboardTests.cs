@@ -40,8 +40,8 @@ namespace Benefits.Tests
                 Assert.Equal("1.00 GB", viewModel.UsedMemAvg);
                 Assert.Equal("[2.44 GB]", viewModel.AvaiMemAvg);
                 Assert.Equal("001 01:01:01", viewModel.IOSAVE_Time_DDHHMMSS);
-                Assert.Equal(24, viewModel.GetDataSeris(Dashboard24HrDataType.TotIOElimCount).Count);
-                Assert.Equal(35, viewModel.GetDataSeris(Dashboard24HrDataType.TotIOElimCount).Sum(point => point.Value));
+                Assert.Equal(24, viewModel.GetDataSeries(Dashboard24HrDataType.TotIOElimCount).Count);
+                Assert.Equal(35, viewModel.GetDataSeries(Dashboard24HrDataType.TotIOElimCount).Sum(point => point.Value));
                 Assert.Equal(1, scanner.GetScanList().TotalSuccess);
                 Assert.Equal(100u, scanner.GetScanList().Machines[0].Rdiocnt);
                 Assert.Equal("Network location cannot be reached", scanner.GetScanList().Machines[1].ErrorString);
@@ -89,7 +89,7 @@ namespace Benefits.Tests
 
                 Assert.Equal(0, QueryHelpers.ParseVersionInfo(productInfo));
                 Assert.Equal(0, QueryHelpers.ParseLicenseInfo(productInfo));
-                Assert.Equal(0, QueryHelpers.ParseInstllInfo(productInfo));
+                Assert.Equal(0, QueryHelpers.ParseInstallInfo(productInfo));
                 Assert.Equal("6.1.262.0", ProductInfoHelper.FullVersionNumber);
                 Assert.True(ProductInfoHelper.IsTrial);
                 Assert.Equal(14, ProductInfoHelper.DaysRemaining);

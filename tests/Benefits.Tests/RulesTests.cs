@@ -18,11 +18,11 @@ namespace Benefits.Tests
         [Fact]
         public void IMAlertHealthState()
         {
-            Assert.Equal(IMAlert.IMState.Healthy, Alert(0, 0).ImHelthState);
-            Assert.Equal(IMAlert.IMState.Error, Alert(0, 0x100).ImHelthState);
-            Assert.Equal(IMAlert.IMState.Warning, Alert(IMAlert.PRD_STATUS_MEM_LOW, 0).ImHelthState);
-            Assert.Equal(IMAlert.IMState.Error, Alert(IMAlert.PRD_STATUS_MEM_LOW | IMAlert.PRD_STATUS_GEN_REBOOT, 0).ImHelthState);
-            Assert.Equal(IMAlert.IMState.Error, Alert(IMAlert.PRD_STATUS_TCE_INIT, 0).ImHelthState);
+            Assert.Equal(IMAlert.IMState.Healthy, Alert(0, 0).ImHealthState);
+            Assert.Equal(IMAlert.IMState.Error, Alert(0, 0x100).ImHealthState);
+            Assert.Equal(IMAlert.IMState.Warning, Alert(IMAlert.PRD_STATUS_MEM_LOW, 0).ImHealthState);
+            Assert.Equal(IMAlert.IMState.Error, Alert(IMAlert.PRD_STATUS_MEM_LOW | IMAlert.PRD_STATUS_GEN_REBOOT, 0).ImHealthState);
+            Assert.Equal(IMAlert.IMState.Error, Alert(IMAlert.PRD_STATUS_TCE_INIT, 0).ImHealthState);
             Assert.Equal("", Alert(IMAlert.PRD_STATUS_MEM_LOW, 0).Description);
         }
 

@@ -17,7 +17,7 @@ namespace Zalvodor.Utils
         /// Gives the chart the series, lays it out at the report's chart size and returns it as
         /// PNG bytes.
         /// </summary>
-        public static byte[] GenerateBitmapForReport2(IChartControl chart, DataSeries data, object dataContext)
+        public static byte[] GenerateBitmapForReport(IChartControl chart, DataSeries data, object dataContext)
         {
             FrameworkElement element = (FrameworkElement)chart;
             element.DataContext = dataContext;

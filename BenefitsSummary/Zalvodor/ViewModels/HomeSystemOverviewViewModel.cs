@@ -904,11 +904,11 @@ namespace Zalvodor.ViewModels
         {
           // Selector positions are zero-based and the series keys start at 1. Index 0 gives value
           // 1 and index 14 gives value 15. An index outside that range gives a type with no
-          // series, and GetDataSeris throws for it once the dictionary has been filled.
+          // series, and GetDataSeries throws for it once the dictionary has been filled.
           return (Dashboard24HrDataType)(dataIndex + 1);
         }
 
-        internal DataSeries GetDataSeris(Dashboard24HrDataType dataType)
+        internal DataSeries GetDataSeries(Dashboard24HrDataType dataType)
         {
 
             // Before the first dashboard update the dictionary is empty, so any type returns a
@@ -927,7 +927,7 @@ namespace Zalvodor.ViewModels
         /// response time get one decimal. Rates, cache size, IOPS and time saved get two. Example:
         /// 1234.5 with "{0:n1}" gives "1,234.5" in an English culture.
         /// </summary>
-        internal string GetYFormater(Dashboard24HrDataType dataType)
+        internal string GetYFormatter(Dashboard24HrDataType dataType)
         {
             string formatStr = "{0:n0}";
 
@@ -1335,59 +1335,59 @@ namespace Zalvodor.ViewModels
                 var dataSources = new List<ReportDataSource>();
 
                 DashBoard24HourChartControl cntlTotIOElimCount = new DashBoard24HourChartControl();
-                cntlTotIOElimCount.chartControl.DisplayFormatY = GetYFormater(Dashboard24HrDataType.TotIOElimCount);
+                cntlTotIOElimCount.chartControl.DisplayFormatY = GetYFormatter(Dashboard24HrDataType.TotIOElimCount);
                 
-                byte[] imgTotIOElimCount = PrintHelper.GenerateBitmapForReport2(cntlTotIOElimCount, GetDataSeris(Dashboard24HrDataType.TotIOElimCount), this);
+                byte[] imgTotIOElimCount = PrintHelper.GenerateBitmapForReport(cntlTotIOElimCount, GetDataSeries(Dashboard24HrDataType.TotIOElimCount), this);
 
                 DashBoard24HourChartControl cntlReadIOElimCount = new DashBoard24HourChartControl();
-                cntlReadIOElimCount.chartControl.DisplayFormatY = GetYFormater(Dashboard24HrDataType.ReadIOElimCount);
-                byte[] imgReadIOElimCount = PrintHelper.GenerateBitmapForReport2(cntlReadIOElimCount, GetDataSeris(Dashboard24HrDataType.ReadIOElimCount), this);
+                cntlReadIOElimCount.chartControl.DisplayFormatY = GetYFormatter(Dashboard24HrDataType.ReadIOElimCount);
+                byte[] imgReadIOElimCount = PrintHelper.GenerateBitmapForReport(cntlReadIOElimCount, GetDataSeries(Dashboard24HrDataType.ReadIOElimCount), this);
 
 
                 DashBoard24HourChartControl cntlReadIOElimPct = new DashBoard24HourChartControl();
-                cntlReadIOElimPct.chartControl.DisplayFormatY = GetYFormater(Dashboard24HrDataType.ReadIOElimPct);
-                byte[] imgReadIOElimPct = PrintHelper.GenerateBitmapForReport2(cntlReadIOElimPct, GetDataSeris(Dashboard24HrDataType.ReadIOElimPct), this);
+                cntlReadIOElimPct.chartControl.DisplayFormatY = GetYFormatter(Dashboard24HrDataType.ReadIOElimPct);
+                byte[] imgReadIOElimPct = PrintHelper.GenerateBitmapForReport(cntlReadIOElimPct, GetDataSeries(Dashboard24HrDataType.ReadIOElimPct), this);
 
 
                 DashBoard24HourChartControl cntlWriteIOElimCount = new DashBoard24HourChartControl();
-                cntlWriteIOElimCount.chartControl.DisplayFormatY = GetYFormater(Dashboard24HrDataType.WriteIOElimCount);
-                byte[] imgWriteIOElimCount = PrintHelper.GenerateBitmapForReport2(cntlWriteIOElimCount, GetDataSeris(Dashboard24HrDataType.WriteIOElimCount), this);
+                cntlWriteIOElimCount.chartControl.DisplayFormatY = GetYFormatter(Dashboard24HrDataType.WriteIOElimCount);
+                byte[] imgWriteIOElimCount = PrintHelper.GenerateBitmapForReport(cntlWriteIOElimCount, GetDataSeries(Dashboard24HrDataType.WriteIOElimCount), this);
 
                 DashBoard24HourChartControl cntlWriteIOElimPct = new DashBoard24HourChartControl();
-                cntlWriteIOElimPct.chartControl.DisplayFormatY = GetYFormater(Dashboard24HrDataType.WriteIOElimPct);
-                byte[] imgWriteIOElimPct = PrintHelper.GenerateBitmapForReport2(cntlWriteIOElimPct, GetDataSeris(Dashboard24HrDataType.WriteIOElimPct), this);
+                cntlWriteIOElimPct.chartControl.DisplayFormatY = GetYFormatter(Dashboard24HrDataType.WriteIOElimPct);
+                byte[] imgWriteIOElimPct = PrintHelper.GenerateBitmapForReport(cntlWriteIOElimPct, GetDataSeries(Dashboard24HrDataType.WriteIOElimPct), this);
 
                 DashBoard24HourChartControl cntlIOTimeSaved = new DashBoard24HourChartControl();
-                cntlIOTimeSaved.chartControl.DisplayFormatY = GetYFormater(Dashboard24HrDataType.IOTimeSaved);
-                byte[] imgIOTimeSaved = PrintHelper.GenerateBitmapForReport2(cntlIOTimeSaved, GetDataSeris(Dashboard24HrDataType.IOTimeSaved), this);
+                cntlIOTimeSaved.chartControl.DisplayFormatY = GetYFormatter(Dashboard24HrDataType.IOTimeSaved);
+                byte[] imgIOTimeSaved = PrintHelper.GenerateBitmapForReport(cntlIOTimeSaved, GetDataSeries(Dashboard24HrDataType.IOTimeSaved), this);
 
                 DashBoard24HourChartControl cntlFragsPrevented = new DashBoard24HourChartControl();
-                cntlFragsPrevented.chartControl.DisplayFormatY = GetYFormater(Dashboard24HrDataType.FragsPreventedByIW);
-                byte[] imgFragsPrevented = PrintHelper.GenerateBitmapForReport2(cntlFragsPrevented, GetDataSeris(Dashboard24HrDataType.FragsPreventedByIW), this);
+                cntlFragsPrevented.chartControl.DisplayFormatY = GetYFormatter(Dashboard24HrDataType.FragsPreventedByIW);
+                byte[] imgFragsPrevented = PrintHelper.GenerateBitmapForReport(cntlFragsPrevented, GetDataSeries(Dashboard24HrDataType.FragsPreventedByIW), this);
 
                 DashBoard24HourChartControl cntlIOPS = new DashBoard24HourChartControl();
-                cntlIOPS.chartControl.DisplayFormatY = GetYFormater(Dashboard24HrDataType.IOPS);
-                byte[] imgIOPS = PrintHelper.GenerateBitmapForReport2(cntlIOPS, GetDataSeris(Dashboard24HrDataType.IOPS), this);
+                cntlIOPS.chartControl.DisplayFormatY = GetYFormatter(Dashboard24HrDataType.IOPS);
+                byte[] imgIOPS = PrintHelper.GenerateBitmapForReport(cntlIOPS, GetDataSeries(Dashboard24HrDataType.IOPS), this);
 
                 DashBoard24HourChartControl cntlThroughputMBPS = new DashBoard24HourChartControl();
-                cntlThroughputMBPS.chartControl.DisplayFormatY = GetYFormater(Dashboard24HrDataType.ThroughputMBps);
-                byte[] imgThroughputMBPS = PrintHelper.GenerateBitmapForReport2(cntlThroughputMBPS, GetDataSeris(Dashboard24HrDataType.ThroughputMBps), this);
+                cntlThroughputMBPS.chartControl.DisplayFormatY = GetYFormatter(Dashboard24HrDataType.ThroughputMBps);
+                byte[] imgThroughputMBPS = PrintHelper.GenerateBitmapForReport(cntlThroughputMBPS, GetDataSeries(Dashboard24HrDataType.ThroughputMBps), this);
 
                 DashBoard24HourChartControl cntlIORespTime = new DashBoard24HourChartControl();
-                cntlIORespTime.chartControl.DisplayFormatY = GetYFormater(Dashboard24HrDataType.IOResponseTime);
-                byte[] imgIORespTime = PrintHelper.GenerateBitmapForReport2(cntlIORespTime, GetDataSeris(Dashboard24HrDataType.IOResponseTime), this);
+                cntlIORespTime.chartControl.DisplayFormatY = GetYFormatter(Dashboard24HrDataType.IOResponseTime);
+                byte[] imgIORespTime = PrintHelper.GenerateBitmapForReport(cntlIORespTime, GetDataSeries(Dashboard24HrDataType.IOResponseTime), this);
 
                 DashBoard24HourChartControl cntlReadWritePct = new DashBoard24HourChartControl();
-                cntlReadWritePct.chartControl.DisplayFormatY = GetYFormater(Dashboard24HrDataType.ReadWritePct);
-                byte[] imgReadWritePct = PrintHelper.GenerateBitmapForReport2(cntlReadWritePct, GetDataSeris(Dashboard24HrDataType.ReadWritePct), this);
+                cntlReadWritePct.chartControl.DisplayFormatY = GetYFormatter(Dashboard24HrDataType.ReadWritePct);
+                byte[] imgReadWritePct = PrintHelper.GenerateBitmapForReport(cntlReadWritePct, GetDataSeries(Dashboard24HrDataType.ReadWritePct), this);
 
                 DashBoard24HourChartControl cntlThroughputGB = new DashBoard24HourChartControl();
-                cntlThroughputGB.chartControl.DisplayFormatY = GetYFormater(Dashboard24HrDataType.Throughput);
-                byte[] imgThroughputGB = PrintHelper.GenerateBitmapForReport2(cntlThroughputGB, GetDataSeris(Dashboard24HrDataType.Throughput), this);
+                cntlThroughputGB.chartControl.DisplayFormatY = GetYFormatter(Dashboard24HrDataType.Throughput);
+                byte[] imgThroughputGB = PrintHelper.GenerateBitmapForReport(cntlThroughputGB, GetDataSeries(Dashboard24HrDataType.Throughput), this);
 
                 DashBoard24HourChartControl cntlDataSatisfiedCache = new DashBoard24HourChartControl();
-                cntlDataSatisfiedCache.chartControl.DisplayFormatY = GetYFormater(Dashboard24HrDataType.CacheHitIOSizeGB);
-                byte[] imgDataSatisfiedCache = PrintHelper.GenerateBitmapForReport2(cntlDataSatisfiedCache, GetDataSeris(Dashboard24HrDataType.CacheHitIOSizeGB), this);
+                cntlDataSatisfiedCache.chartControl.DisplayFormatY = GetYFormatter(Dashboard24HrDataType.CacheHitIOSizeGB);
+                byte[] imgDataSatisfiedCache = PrintHelper.GenerateBitmapForReport(cntlDataSatisfiedCache, GetDataSeries(Dashboard24HrDataType.CacheHitIOSizeGB), this);
 
 
                 DashBoardReportDataSet.ChartsDataTable dsCharts = new DashBoardReportDataSet.ChartsDataTable();

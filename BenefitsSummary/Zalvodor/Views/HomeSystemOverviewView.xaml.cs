@@ -232,56 +232,56 @@ namespace Zalvodor.Views
             switch (dataType)
             {
                 case Dashboard24HrDataType.TotIOElimCount:
-                    ChartTotalIOEliminated.chartControl.DisplayFormatY = _viewModel.GetYFormater(dataType);
-                    ChartTotalIOEliminated.ProvideChartData(_viewModel.GetDataSeris(dataType));
+                    ChartTotalIOEliminated.chartControl.DisplayFormatY = _viewModel.GetYFormatter(dataType);
+                    ChartTotalIOEliminated.ProvideChartData(_viewModel.GetDataSeries(dataType));
                     break;
                 case Dashboard24HrDataType.ReadIOElimPct:
-                    ChartPctReadIOEliminated.chartControl.DisplayFormatY = _viewModel.GetYFormater(dataType);
-                    ChartPctReadIOEliminated.ProvideChartData(_viewModel.GetDataSeris(dataType));
+                    ChartPctReadIOEliminated.chartControl.DisplayFormatY = _viewModel.GetYFormatter(dataType);
+                    ChartPctReadIOEliminated.ProvideChartData(_viewModel.GetDataSeries(dataType));
                     break;
                 case Dashboard24HrDataType.ReadIOElimCount:
-                    ChartReadIOEliminated.chartControl.DisplayFormatY = _viewModel.GetYFormater(dataType);
-                    ChartReadIOEliminated.ProvideChartData(_viewModel.GetDataSeris(dataType));
+                    ChartReadIOEliminated.chartControl.DisplayFormatY = _viewModel.GetYFormatter(dataType);
+                    ChartReadIOEliminated.ProvideChartData(_viewModel.GetDataSeries(dataType));
                     break;
                 case Dashboard24HrDataType.WriteIOElimPct:
-                    ChartPctWriteIOEliminated.chartControl.DisplayFormatY = _viewModel.GetYFormater(dataType);
-                    ChartPctWriteIOEliminated.ProvideChartData(_viewModel.GetDataSeris(dataType));
+                    ChartPctWriteIOEliminated.chartControl.DisplayFormatY = _viewModel.GetYFormatter(dataType);
+                    ChartPctWriteIOEliminated.ProvideChartData(_viewModel.GetDataSeries(dataType));
                     break;
                 case Dashboard24HrDataType.WriteIOElimCount:
-                    ChartWriteIOEliminated.chartControl.DisplayFormatY = _viewModel.GetYFormater(dataType);
-                    ChartWriteIOEliminated.ProvideChartData(_viewModel.GetDataSeris(dataType));
+                    ChartWriteIOEliminated.chartControl.DisplayFormatY = _viewModel.GetYFormatter(dataType);
+                    ChartWriteIOEliminated.ProvideChartData(_viewModel.GetDataSeries(dataType));
                     break;
                 case Dashboard24HrDataType.CacheHitIOSizeGB:
-                    ChartDataSatisfiedFromCache.chartControl.DisplayFormatY = _viewModel.GetYFormater(dataType);
-                    ChartDataSatisfiedFromCache.ProvideChartData(_viewModel.GetDataSeris(dataType));
+                    ChartDataSatisfiedFromCache.chartControl.DisplayFormatY = _viewModel.GetYFormatter(dataType);
+                    ChartDataSatisfiedFromCache.ProvideChartData(_viewModel.GetDataSeries(dataType));
                     break;
                 case Dashboard24HrDataType.ReadWritePct:
-                    ChartReadWritePct.chartControl.DisplayFormatY = _viewModel.GetYFormater(dataType);
-                    ChartReadWritePct.ProvideChartData(_viewModel.GetDataSeris(dataType));
+                    ChartReadWritePct.chartControl.DisplayFormatY = _viewModel.GetYFormatter(dataType);
+                    ChartReadWritePct.ProvideChartData(_viewModel.GetDataSeries(dataType));
                     break;
                 case Dashboard24HrDataType.IOResponseTime:
-                    ChartIORespTime.chartControl.DisplayFormatY = _viewModel.GetYFormater(dataType);
-                    ChartIORespTime.ProvideChartData(_viewModel.GetDataSeris(dataType));
+                    ChartIORespTime.chartControl.DisplayFormatY = _viewModel.GetYFormatter(dataType);
+                    ChartIORespTime.ProvideChartData(_viewModel.GetDataSeries(dataType));
                     break;
                 case Dashboard24HrDataType.Throughput:
-                    ChartThroughPutGBTotal.chartControl.DisplayFormatY = _viewModel.GetYFormater(dataType);
-                    ChartThroughPutGBTotal.ProvideChartData(_viewModel.GetDataSeris(dataType));
+                    ChartThroughPutGBTotal.chartControl.DisplayFormatY = _viewModel.GetYFormatter(dataType);
+                    ChartThroughPutGBTotal.ProvideChartData(_viewModel.GetDataSeries(dataType));
                     break;
                 case Dashboard24HrDataType.ThroughputMBps:
-                    ChartThroughputMBPerSec.chartControl.DisplayFormatY = _viewModel.GetYFormater(dataType);
-                    ChartThroughputMBPerSec.ProvideChartData(_viewModel.GetDataSeris(dataType));
+                    ChartThroughputMBPerSec.chartControl.DisplayFormatY = _viewModel.GetYFormatter(dataType);
+                    ChartThroughputMBPerSec.ProvideChartData(_viewModel.GetDataSeries(dataType));
                     break;
                     case Dashboard24HrDataType.FragsPreventedByIW:
-                    ChartFragsPreventedIW.chartControl.DisplayFormatY = _viewModel.GetYFormater(dataType);
-                    ChartFragsPreventedIW.ProvideChartData(_viewModel.GetDataSeris(dataType));
+                    ChartFragsPreventedIW.chartControl.DisplayFormatY = _viewModel.GetYFormatter(dataType);
+                    ChartFragsPreventedIW.ProvideChartData(_viewModel.GetDataSeries(dataType));
                     break;
                 case Dashboard24HrDataType.IOPS:
-                    ChartIOPS.chartControl.DisplayFormatY = _viewModel.GetYFormater(dataType);
-                    ChartIOPS.ProvideChartData(_viewModel.GetDataSeris(dataType));
+                    ChartIOPS.chartControl.DisplayFormatY = _viewModel.GetYFormatter(dataType);
+                    ChartIOPS.ProvideChartData(_viewModel.GetDataSeries(dataType));
                     break;
                 case Dashboard24HrDataType.IOTimeSaved:
-                    ChartIOTimeSaved.chartControl.DisplayFormatY = _viewModel.GetYFormater(dataType);
-                    ChartIOTimeSaved.ProvideChartData(_viewModel.GetDataSeris(dataType));
+                    ChartIOTimeSaved.chartControl.DisplayFormatY = _viewModel.GetYFormatter(dataType);
+                    ChartIOTimeSaved.ProvideChartData(_viewModel.GetDataSeries(dataType));
                     break;
                 case Dashboard24HrDataType.AvgAvailMem:
                 case Dashboard24HrDataType.AvgMemUsedByIM:
