@@ -4,7 +4,6 @@ using System.Resources;
 using BenefitsSummary.Utils;
 using System.Windows.Controls;
 using Microsoft.Win32;
-using System.IO;
 
 namespace BenefitsSummary.Views
 {
@@ -77,10 +76,6 @@ namespace BenefitsSummary.Views
 
                     // WriteAllText replaces any existing file at the chosen path.
                     System.IO.File.WriteAllText(fileName, csvContent);
-                }
-                catch (IOException ex)
-                {
-                    MessageBox.Show(String.Format(Properties.Resources.Common_UnableToSaveReport, ex.Message));
                 }
                 catch (Exception ex)
                 {
