@@ -235,8 +235,8 @@ namespace IxtaNex
                 xmlDoc.XmlResolver = null;
                 xmlDoc.LoadXml(statusXML);
                 // When there are no Host nodes, or the status fails to load, this returns
-                // ERROR_INVALID_FORMAT. Each host is handled on its own, and UpdateMachineStatus catches
-                // its own errors, so one bad host does not stop the rest.
+                // ERROR_INVALID_FORMAT. Each host is handled on its own, and UpdateMachineStatus
+                // catches its own errors, so one bad host does not stop the rest.
                 XmlNodeList SNL = xmlDoc.SelectNodes("//ScanStatus//Host");
                 if (SNL.Count == 0)
                 {

@@ -45,7 +45,8 @@ namespace BenefitsSummary.Utils
         }
 
         /// <summary>
-        /// Uses the same return convention as ParseVersionInfo, with ERROR_INVALID_FORMAT on any failure.
+        /// Uses the same return convention as ParseVersionInfo, with ERROR_INVALID_FORMAT on any
+        /// failure.
         /// </summary>
         public static int ParseLicenseInfo(string licenseXML)
         {

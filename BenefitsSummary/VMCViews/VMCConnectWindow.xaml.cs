@@ -53,7 +53,8 @@ namespace BenefitsSummary.VMCViews
 
         /// <summary>
         /// Returns 0 on success. Returns ERROR_INVALID_FORMAT both when the reply has no hosts and
-        /// on any exception. The shared list is cleared first, so it is empty on the first two outcomes.
+        /// on any exception. The shared list is cleared first, so it is empty on the first two
+        /// outcomes.
         /// </summary>
         public int LoadVMCMachineList(string resultXML)
         {

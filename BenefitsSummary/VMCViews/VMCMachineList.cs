@@ -80,7 +80,7 @@ namespace BenefitsSummary.VMCViews
             try {
                 Assembly entryAssembly = Assembly.GetEntryAssembly();
                 if (entryAssembly.GetModules() != null) fileName = entryAssembly.GetModules()[0].Name;
-                fullPath = Assembly.GetEntryAssembly().Location;
+                fullPath = entryAssembly.Location;
                 // Swaps the program's file name for the list file name in its full path, e.g.
                 // C:\App\BenefitsSummary.exe becomes C:\App\VMCScanMacList.txt. After any
                 // exception the bare file name is returned, which resolves against the current
